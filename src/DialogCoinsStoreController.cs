@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DialogCoinsStoreController : AbstractController
+{
+    private DialogCoinsStoreView dialogCommonView = null;
+
+    private void Awake()
+    {
+        this.dialogCommonView = gameObject.GetComponent<DialogCoinsStoreView>();
+        this.dialogCommonView.delBuyFree = new UIEventListener.VoidDelegate(this.BuyFree);
+        this.dialogCommonView.delBuyCoins1 = new UIEventListener.VoidDelegate(this.BuyCoins1);
+        this.dialogCommonView.delBuyCoins2 = new UIEventListener.VoidDelegate(this.BuyCoins2);
+        this.dialogCommonView.delBuyCoins3 = new UIEventListener.VoidDelegate(this.BuyCoins3);
+        this.dialogCommonView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
+
+        this.DisableLevelView();
+    }
+
+    private void BuyFree(GameObject button)
+    {
+        AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject activity = jo.GetStatic<AndroidJavaObject>("currentActivity");
+
+        //show a video
+        activity.CallStatic("showVideoAd");
+
+        //mock video has closed, just mock
+        OnVideoClosed("true");
+    }
+
+
+    //on video is closed, give the gift
+    public void OnVideoClosed(string msg)
+    {
+        Debug.Log("OnVideoClosed:" + msg);
+        if (msg.Equals("true"))
+        {
+            this.dialogCommonView.OnGetCoins();
+        }
+    }
+
+    private void BuySuccess(String msg)
+    {
+        ToastWidget.Toast(GameObject.FindGameObjectWithTag("PanelRoot"), msg);
+        Debug.Log("Buy Success");
+    }
+
+
+    private void BuyCoins1(GameObject button)
+    {
+        List<ShopInfo> shopInfos = ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_COIN.ToString());
+        BuyInfoModel.Buy(shopInfos[0].BuyInfo, null, new Constant.VoidStringDelegate(this.BuySuccess), null);
+        this.EnableLevelView();
+        this.Close();
+    }
+
+    private void BuyCoins2(GameObject button)
+    {
+        List<ShopInfo> shopInfos = ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_COIN.ToString());
+        BuyInfoModel.Buy(shopInfos[1].BuyInfo, null, new Constant.VoidStringDelegate(this.BuySuccess), null);
+        this.EnableLevelView();
+        this.Close();
+    }
+
+    private void BuyCoins3(GameObject button)
+    {
+        List<ShopInfo> shopInfos = ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_COIN.ToString());
+        BuyInfoModel.Buy(shopInfos[2].BuyInfo, null, new Constant.VoidStringDelegate(this.BuySuccess), null);
+        this.EnableLevelView();
+        this.Close();
+    }
+
+    private void Cancel(GameObject button)
+    {
+        this.EnableLevelView();
+        this.Close();
+    }
+    private void CloseWithoutDoAnything(GameObject button)
+    {
+        this.EnableLevelView();
+        this.Close();
+    }
+
+    private void Close()
+    {
+        if (dialogCommonView.ScaleAble)
+        {
+            this.dialogCommonView.MoveOut();
+            base.Invoke("CloseInvoke", 0.2f);
+        }
+        else
+        {
+            CloseInvoke();
+        }
+    }
+
+    protected void CloseInvoke()
+    {
+        this.Remove();
+    }
+    public override void Back(GameObject button)
+    {
+        this.dialogCommonView.delClose(button);
+    }
+
+    /// <summary>
+    /// 设置遮罩depth
+    /// </summary>
+    /// <param name="depth"></param>
+    public void SetDepth(int depth)
+    {
+        UIPanel panel = base.gameObject.GetComponent<UIPanel>();
+        panel.depth = depth;
+    }
+}
