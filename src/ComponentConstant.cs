@@ -96,7 +96,7 @@ public class ComponentConstant : MonoBehaviour
         return dialogPrefab.GetComponent<DialogRateController>();
     }
 
-    public static DialogCommonController CreateDialog(CommonController commonController, AbstractController parent, string title, string msg, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel)
+    public static DialogCommonController CreateDialog(CommonController commonController, AbstractController parent, string title, string msg, UIEventListener.VoidDelegate delConfirm = null, UIEventListener.VoidDelegate delCancel = null)
     {
         return CreateDialog(commonController, GameObject.FindGameObjectWithTag("PanelRoot"), parent, title, msg, delConfirm, delCancel);
     }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Constant;
 
 /// <summary>
 /// Shows a gift pack's name, contents with per-item prices, discount, and old and new prices. Store

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
 using System;
-using Constant;
 using fastJSON;
 
 /// <summary>

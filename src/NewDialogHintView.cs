@@ -1,5 +1,4 @@
 using UnityEngine;
-using Constant;
 
 public class NewDialogHintView : AbstractView {
 

@@ -1,0 +1,4 @@
+public class EntityAward {
+  public int? rank;
+  public string awardName;
+}

@@ -1,0 +1,5 @@
+public class EntityRankUser {
+  public int? rank;
+  public string nickName;
+  public int? score;
+}

@@ -1,0 +1,7 @@
+public class MainView
+{
+    public static bool ShouldShowFreeCoins()
+    {
+        return PlatformUtil.QX_HasVideo();
+    }
+}

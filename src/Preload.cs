@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Preload : MonoBehaviour
+{
+    void Start()
+    {
+        ArchiveInfoManager.Init();
+        Application.LoadLevel("MainScene");
+    }
+}

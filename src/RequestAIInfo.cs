@@ -1,0 +1,4 @@
+public class RequestAIInfo {
+  public string userId;
+  public int? matchId;
+}

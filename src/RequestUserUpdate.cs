@@ -1,0 +1,4 @@
+public class RequestUserUpdate {
+  public string userId;
+  public string nickName;
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+public class ResponseAwardRank : ResponseQueryBase {
+  public List<EntityAwardRank> matchList;
+}

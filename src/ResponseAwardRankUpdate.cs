@@ -1,0 +1,4 @@
+public class ResponseAwardRankUpdate : ResponseQueryBase {
+  public ResponseAwardRank matchQueryRsp;
+  public ResponseUserUpdate userUpdateRsp;
+}

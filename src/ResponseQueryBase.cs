@@ -1,0 +1,3 @@
+public class ResponseQueryBase {
+  public int? status;
+}

@@ -1,0 +1,3 @@
+public class ResponseUserUpdate : ResponseQueryBase {
+  public string userId;
+}
