@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -40,7 +41,7 @@ public static class Program
         };
         Application.LoadLevel("Welcome");
         PlayerLoop.Step();
-        PlayerLoop.Run(0.5f);
+        Play(0.5f);
 
         TextReader input = script != null ? new StreamReader(script) : Console.In;
         string line;
@@ -67,6 +68,16 @@ public static class Program
             server.Stop();
     }
 
+    // Frames at the player's pace of 50 a second, so that answers from the server come in while a person waits.
+    static void Play(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 50); i++)
+        {
+            PlayerLoop.Step();
+            Thread.Sleep(20);
+        }
+    }
+
     // What the start did, as a person would see it.
     static void Said(string level)
     {
@@ -91,7 +102,7 @@ public static class Program
         switch (words[0])
         {
             case "wait":
-                PlayerLoop.Run(float.Parse(words[1]));
+                Play(float.Parse(words[1]));
                 return "waited " + words[1] + " s";
             case "exam":
                 ExamController.Create(CommonController.instance);
@@ -150,7 +161,7 @@ public static class Program
             default:
                 return "unknown command: " + words[0];
         }
-        PlayerLoop.Run(0.5f);
+        Play(0.5f);
         return said;
     }
 
