@@ -1,3 +1,4 @@
+// Starts the game server stand-in on its own: dotnet run --project stubs/GameServer [-- http://127.0.0.1:PORT/]
 using System;
 using System.Threading;
 
