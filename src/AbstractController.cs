@@ -7,7 +7,13 @@ public class AbstractController : MonoBehaviour
 
     private static AbstractController Top()
     {
-        views.RemoveAll(v => v == null);
+        for (int i = views.Count - 1; i >= 0; i--)
+        {
+            if (views[i] == null)
+            {
+                views.RemoveAt(i);
+            }
+        }
         return views.Count > 0 ? views[views.Count - 1] : null;
     }
 
@@ -60,21 +66,33 @@ public class AbstractController : MonoBehaviour
 
     public void DisableLevelView()
     {
-        if (CommonController.instance) CommonController.instance.DisableLevelView();
+        if (CommonController.instance)
+        {
+            CommonController.instance.DisableLevelView();
+        }
     }
 
     public void EnableLevelView()
     {
-        if (CommonController.instance) CommonController.instance.EnableLevelView();
+        if (CommonController.instance)
+        {
+            CommonController.instance.EnableLevelView();
+        }
     }
 
     public void DisableCarView()
     {
-        if (CommonController.instance) CommonController.instance.DisableCarView();
+        if (CommonController.instance)
+        {
+            CommonController.instance.DisableCarView();
+        }
     }
 
     public void EnableCarView()
     {
-        if (CommonController.instance) CommonController.instance.EnableCarView();
+        if (CommonController.instance)
+        {
+            CommonController.instance.EnableCarView();
+        }
     }
 }

@@ -6,7 +6,10 @@ public class AudioUtil
 
     public static void PlaySoundEffect(AudioClip clip)
     {
-        if (clip == null || PlayerPrefs.GetInt("sound_switch", 1) == 0) return;
+        if (clip == null || PlayerPrefs.GetInt("sound_switch", 1) == 0)
+        {
+            return;
+        }
         if (source == null)
         {
             GameObject go = new GameObject("AudioUtil");

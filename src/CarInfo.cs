@@ -5,38 +5,14 @@ public class CarInfo
 	private const string UNLOCK_CAR_TAG = "UnlockCar";
 
 	private int mId;
-	private int mGID;
-	private int mBrandId;
-	private string mModel;
 	private int mPrice;
 	private bool bOwnedAtStart;
 
-	public CarInfo (int id, int gid, int brandId, string model, int price, bool ownedAtStart)
+	public CarInfo (int id, int price, bool ownedAtStart)
 	{
 		mId = id;
-		mGID = gid;
-		mBrandId = brandId;
-		mModel = model;
 		mPrice = price;
 		bOwnedAtStart = ownedAtStart;
-	}
-
-	public int Id {
-		get {
-			return mId;
-		}
-	}
-
-	public int GID {
-		get {
-			return mGID;
-		}
-	}
-
-	public string Name {
-		get {
-			return BrandInfoData.datas [mBrandId].Name + " " + mModel;
-		}
 	}
 
 	/// <summary>
@@ -58,10 +34,12 @@ public class CarInfo
 	/// </summary>
 	public void UnlockCarImmediately (string msg)
 	{
-		if (!IsLocked ())
+		if (!IsLocked ()) {
 			return;
-		if (msg != null)
+		}
+		if (msg != null) {
 			ToastWidget.Toast (msg);
+		}
 		PlayerPrefs.SetInt (UNLOCK_CAR_TAG + mId, 1);
 	}
 }

@@ -9,12 +9,6 @@ public class CarInfoManager
 		return CarInfoData.datas [id];
 	}
 
-	public static int CurrentCarId {
-		get {
-			return PlayerPrefs.GetInt (CURRENT_CAR_ID, CarInfoData.CAR_1);
-		}
-	}
-
 	public static void ChangeCarById (int id)
 	{
 		PlayerPrefs.SetInt (CURRENT_CAR_ID, id);
@@ -26,8 +20,9 @@ public class CarInfoManager
 	public static int AwardRankFitCarIndex {
 		get {
 			for (int i = CarInfoData._ID_MAX - 1; i > 0; i--) {
-				if (!CarInfoData.datas [i].IsLocked ())
+				if (!CarInfoData.datas [i].IsLocked ()) {
 					return i;
+				}
 			}
 			return CarInfoData.CAR_1;
 		}

@@ -16,7 +16,10 @@ public class CommonController : MonoBehaviour
 
     void OnDestroy()
     {
-        if (instance == this) instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     public void HideCarView()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Slides the UIAnchor beside it between its out offset (where it starts) and its in offset.
+// Slides the UIAnchor beside it between its out offset and its in offset; it starts where the prefab places it.
 public class DrawerAnimationWidget : MonoBehaviour
 {
     private const float DURATION = 0.2f;
@@ -14,7 +14,6 @@ public class DrawerAnimationWidget : MonoBehaviour
     void Awake()
     {
         anchor = GetComponent<UIAnchor>();
-        anchor.pixelOffset = positionOffSetOut;
     }
 
     public void In()
@@ -36,7 +35,10 @@ public class DrawerAnimationWidget : MonoBehaviour
 
     void Update()
     {
-        if (elapsed < 0) return;
+        if (elapsed < 0)
+        {
+            return;
+        }
         elapsed += Time.deltaTime;
         if (elapsed >= DURATION)
         {

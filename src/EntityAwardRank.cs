@@ -18,12 +18,23 @@ public class EntityAwardRank {
 
   public void SortAwardList() {
     if (awardList != null) {
-      awardList.Sort((a, b) => (a.rank ?? 0).CompareTo(b.rank ?? 0));
+      awardList.Sort(CompareRank);
     }
   }
 
+  private static int CompareRank(EntityAward a, EntityAward b) {
+    return a.rank.GetValueOrDefault().CompareTo(b.rank.GetValueOrDefault());
+  }
+
   public bool isUserHasAward() {
-    return userRank != null && awardList != null && awardList.Exists(a => a.rank == userRank);
+    if (userRank != null && awardList != null) {
+      foreach (EntityAward award in awardList) {
+        if (award.rank == userRank) {
+          return true;
+        }
+      }
+    }
+    return false;
   }
 
   public bool GetPrefabValue(InterfaceEnum key) {

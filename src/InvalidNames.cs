@@ -12,8 +12,9 @@ public class InvalidNames
 	{
 		string lower = name.ToLowerInvariant ();
 		foreach (string invalid in names) {
-			if (lower.Contains (invalid))
+			if (lower.Contains (invalid)) {
 				return false;
+			}
 		}
 		return true;
 	}

@@ -15,12 +15,6 @@ public class LevelInfo
 		mNameStringId = nameStringId;
 	}
 
-	public int Id {
-		get {
-			return mId;
-		}
-	}
-
 	public int ChapterId {
 		get {
 			return mChapterId;

@@ -6,8 +6,9 @@ public class LevelInfoManager
 	{
 		List<LevelInfo> levels = new List<LevelInfo> ();
 		foreach (LevelInfo level in LevelInfoData.datas) {
-			if (level.ChapterId == chapterId)
+			if (level.ChapterId == chapterId) {
 				levels.Add (level);
+			}
 		}
 		return levels;
 	}

@@ -49,7 +49,9 @@ public class OnlineController : MonoBehaviour {
   public void UploadGetAwardInfo(Constant.VoidObjectDelegate callback) {
     var request = new RequestUploadAwardInfo();
     request.userId = OnlineSettings.UserID;
-    request.matchId = AwardRankManager.CurrentEntity.matchId;
+    if (AwardRankManager.CurrentEntity != null) {
+      request.matchId = AwardRankManager.CurrentEntity.matchId;
+    }
     request.nickName = GameSettings.HeroName;
     request.realName = GameSettings.RealName;
     request.phoneNumber = GameSettings.PhoneNumber;

@@ -16,7 +16,9 @@ public class ProductInfoManager
     {
         string info = PlatformUtil.Activity().Call<string>("getProductInfo", payCode);
         if (info == null)
+        {
             return null;
+        }
         string[] lines = info.Split('\n');
         ProductInfo product = new ProductInfo();
         product.Title = lines[0];

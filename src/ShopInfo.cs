@@ -14,6 +14,7 @@ public class ShopInfo
     private int mGoodAmountOrId3;
     private int mPharseCurrency;
     private int mDiscount;
+    private int mLanguage = -1;
 
     /// <summary>
     /// Coin and N2O packs are bought as their amount; other goods as one item.
@@ -36,16 +37,16 @@ public class ShopInfo
     public int Id { get { return mId; } }
 
     /// <summary>
-    /// Name and description are filled from the texts on first read (the name takes the amount).
+    /// The name is filled from the texts on the first read in each language (it takes the amount).
     /// </summary>
     public BuyInfo BuyInfo
     {
         get
         {
-            if (mBuyInfo.Name == null)
+            if (mLanguage != i18n.CurrentLanguage)
             {
+                mLanguage = i18n.CurrentLanguage;
                 mBuyInfo.Name = string.Format(i18n.GetString(mGoodNameId), mGoodAmountOrId);
-                mBuyInfo.Desc = i18n.GetString(mDescId);
             }
             return mBuyInfo;
         }

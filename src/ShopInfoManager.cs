@@ -16,7 +16,9 @@ public class ShopInfoManager
         foreach (ShopInfo shopInfo in ShopInfoData.datas)
         {
             if (shopInfo != null && shopInfo.BuyInfo.Type == type)
+            {
                 shopInfos.Add(shopInfo);
+            }
         }
         return shopInfos;
     }

@@ -11,14 +11,20 @@ public class SwitchScaleWidget : MonoBehaviour
 
     public void Out()
     {
-        if (!scaleAble) return;
+        if (!scaleAble)
+        {
+            return;
+        }
         scaleFrom = transform.localScale;
         elapsed = 0;
     }
 
     void Update()
     {
-        if (elapsed < 0) return;
+        if (elapsed < 0)
+        {
+            return;
+        }
         elapsed += Time.deltaTime;
         float rest = 1 - elapsed / DURATION;
         if (rest <= 0)

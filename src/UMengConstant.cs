@@ -35,7 +35,9 @@ public class UMengConstant
     private static void CheckFirst(string id)
     {
         if (PlayerPrefs.GetInt("umeng_" + id, 0) == 1)
+        {
             return;
+        }
         PlayerPrefs.SetInt("umeng_" + id, 1);
         OnEvent(id, "first");
     }

@@ -18,8 +18,9 @@ public class WealthManager
 	{
 		int wealth = GameSettings.CountCoin;
 		foreach (CarInfo car in CarInfoData.datas) {
-			if (!car.IsLocked ())
+			if (!car.IsLocked ()) {
 				wealth += car.Price;
+			}
 		}
 		mWealth = wealth;
 	}
@@ -27,8 +28,9 @@ public class WealthManager
 	public static int GetWealthLevel ()
 	{
 		for (int i = WealthLevelData._ID_MAX - 1; i > 0; i--) {
-			if (WealthLevelData.datas [i].wealthBegin <= mWealth)
+			if (WealthLevelData.datas [i].wealthBegin <= mWealth) {
 				return i;
+			}
 		}
 		return 0;
 	}

@@ -13,9 +13,6 @@ public class i18n
 		get {
 			return PlayerPrefs.GetInt (LANGUAGE, 0);
 		}
-		set {
-			PlayerPrefs.SetInt (LANGUAGE, value);
-		}
 	}
 
 	public static string GetString (int id)
@@ -25,8 +22,9 @@ public class i18n
 			TextAsset asset = (TextAsset)Resources.Load ("i18n");
 			foreach (string line in asset.text.Split ('\n')) {
 				string[] cols = line.TrimEnd ('\r').Split ('\t');
-				if (cols.Length == 3)
+				if (cols.Length == 3) {
 					texts [int.Parse (cols [0])] = new string[] { cols [1], cols [2] };
+				}
 			}
 		}
 		return texts [id] [CurrentLanguage == 0 ? 0 : 1];

@@ -1,6 +1,6 @@
 // Stands in for the game's server: the tournament list, match start (AI opponents) and award claims,
 // as JSON over HTTP in the shapes of the game's request and response classes. Users and uploaded
-// contact data live in memory; tournaments, rankings and opponents come from matches.json.
+// contact data live in memory; tournaments, rankings, places left and opponents come from matches.json.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,12 +9,13 @@ using System.Text;
 using System.Threading;
 using fastJSON;
 
-public partial class GameServer {
-  public const int OK = 0, UNKNOWN_USER = 10, MATCH_NOT_OPEN = 11, NO_AWARD = 13;
+public class GameServer {
+  public const int OK = 0, UNKNOWN_USER = 10, MATCH_NOT_OPEN = 11, MATCH_FULL = 12, NO_AWARD = 13;
 
   public class Match {
     public EntityAwardRank entity;
     public ResponseAIInfo start;
+    public int places;
   }
 
   private readonly HttpListener listener = new HttpListener();
@@ -118,6 +119,10 @@ public partial class GameServer {
     if (match == null || match.entity.state != 1) {
       return new ResponseAIInfo { status = MATCH_NOT_OPEN };
     }
+    if (match.places <= 0) {
+      return new ResponseAIInfo { status = MATCH_FULL };
+    }
+    match.places--;
     return match.start;
   }
 

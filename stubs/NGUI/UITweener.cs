@@ -6,9 +6,7 @@ public abstract class UITweener : MonoBehaviour
     public enum Method
     {
         Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut
+        EaseOut
     }
 
     public Method method = Method.Linear;
@@ -26,12 +24,8 @@ public abstract class UITweener : MonoBehaviour
         // NGUI's tweens ignore the time scale by default
         elapsed += PlayerLoop.Frame;
         float f = duration > 0 ? System.Math.Min(1, elapsed / duration) : 1;
-        if (method == Method.EaseIn)
-            f = f * f;
-        else if (method == Method.EaseOut)
+        if (method == Method.EaseOut)
             f = 1 - (1 - f) * (1 - f);
-        else if (method == Method.EaseInOut)
-            f = f * f * (3 - 2 * f);
         Apply(f);
     }
 

@@ -302,7 +302,9 @@ public static class Program
             return;
         UILabel label = t.GetComponent<UILabel>();
         UISprite sprite = t.GetComponent<UISprite>();
-        Console.WriteLine(path + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : ""));
+        UIAnchor anchor = t.GetComponent<UIAnchor>();
+        Console.WriteLine(path + (label != null ? " \"" + label.text + "\"" : "") + (sprite != null ? " [" + sprite.spriteName + "]" : "") +
+            (anchor != null ? " at " + anchor.pixelOffset.x + "," + anchor.pixelOffset.y : ""));
         for (int i = 0; i < t.childCount; i++)
             Tree(t.GetChild(i), path + "/" + t.GetChild(i).name);
     }
