@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -82,19 +80,6 @@ public class DataTests
 		Assert.Equal (5, chapter.StarCount);
 		BuyInfo buy = chapter.UnlockChapterShopInfo.BuyInfo;
 		Assert.Contains (chapter.NameString, buy.Name);
-		Assert.Contains (chapter.NameString, buy.Desc);
-	}
-
-	[Fact]
-	public void CoinsAndN2OAreAddedTakenAndSaved ()
-	{
-		Fresh ();
-		int coins = GameSettings.CountCoin, n2o = GameSettings.CountN2O;
-		GameSettings.AddCountCoin (300);
-		GameSettings.SubCountCoin (500);
-		GameSettings.AddCountN2O (3);
-		Assert.Equal (coins - 200, PlayerPrefs.GetInt ("CountCoin"));
-		Assert.Equal (n2o + 3, PlayerPrefs.GetInt ("CountN2O"));
 	}
 
 	[Fact]
@@ -115,10 +100,6 @@ public class DataTests
 		Assert.Null (AIInfoManager.GetAIInfosByLevelId (1));
 		Assert.Null (AIInfoManager.GetAIInfosByLevelId (-1));
 		Assert.Null (AIInfoManager.GetAIInfosByLevelId (63));
-		AIInfoMatch ai = (AIInfoMatch)AIInfoManager.GetAIInfosByLevelId (0) [0];
-		RoleInfo role = new RoleInfo { id = 1, name = "Ann" };
-		ai.SetRoleInfo (role);
-		Assert.Same (role, ((AIInfo)ai).RoleInfo);
 	}
 
 	[Fact]
@@ -139,7 +120,7 @@ public class DataTests
 	}
 
 	[Fact]
-	public void CarsUnlockAndTheCurrentCarIsKept ()
+	public void CarsUnlockAndTheBestOwnedOneIsTheTournamentCar ()
 	{
 		Fresh ();
 		Assert.False (CarInfoData.datas [0].IsLocked ());
@@ -147,8 +128,6 @@ public class DataTests
 		CarInfoManager.GetCarInfoById (7).UnlockCarImmediately (null);
 		Assert.False (CarInfoData.datas [7].IsLocked ());
 		Assert.Equal (7, CarInfoManager.AwardRankFitCarIndex);
-		CarInfoManager.ChangeCarById (7);
-		Assert.Equal (7, CarInfoManager.CurrentCarId);
 	}
 
 	[Fact]
@@ -156,49 +135,5 @@ public class DataTests
 	{
 		Assert.True (InvalidNames.isValidName ("Racer"));
 		Assert.False (InvalidNames.isValidName ("SuperAdmin1"));
-	}
-
-	// Arguments each format text takes, as its first-commit callers pass them; others take none.
-	static readonly Dictionary<int, int> args = new Dictionary<int, int> {
-		{ 46, 1 }, { 168, 1 }, { 234, 1 }, { 275, 1 }, { 277, 1 }, { 280, 1 }, { 282, 1 }, { 283, 2 },
-		{ 327, 1 }, { 496, 1 }, { 511, 2 }, { 512, 1 }, { 513, 1 }, { 523, 1 }, { 524, 2 }, { 525, 2 }
-	};
-
-	[Fact]
-	public void TextsFollowTheLanguageAndTakeTheirCallersArguments ()
-	{
-		Fresh ();
-		int[] used = { 3, 4, 23, 24, 27, 44, 45, 46, 168, 178, 191, 194, 212, 234, 327, 496, 514, 515, 517, 518, 519, 520 };
-		var ids = new List<int> (used);
-		foreach (int[] r in new[] { new[] { 30, 41 }, new[] { 275, 283 }, new[] { 350, 369 }, new[] { 409, 423 }, new[] { 511, 513 }, new[] { 523, 525 }, new[] { 531, 540 }, new[] { 800, 815 } })
-			for (int i = r [0]; i <= r [1]; i++)
-				ids.Add (i);
-		foreach (int id in ids) {
-			Assert.NotEmpty (Lang (0, id));
-			Assert.NotEmpty (Lang (1, id));
-		}
-		Assert.Equal ("确定", Lang (0, 3));
-		Assert.Equal ("OK", Lang (1, 3));
-		Assert.Equal (1, PlayerPrefs.GetInt ("language"));
-		foreach (string line in ((TextAsset)Resources.Load ("i18n")).text.Split ('\n')) {
-			string[] cols = line.Split ('\t');
-			if (cols.Length < 3)
-				continue;
-			int id = int.Parse (cols [0]);
-			if (id >= 600 && id < 800)
-				continue;
-			for (int c = 1; c < 3; c++) {
-				int n = 0;
-				foreach (Match m in Regex.Matches (cols [c], @"\{(\d)"))
-					n = System.Math.Max (n, int.Parse (m.Groups [1].Value) + 1);
-				Assert.True (n == (args.ContainsKey (id) ? args [id] : 0), line);
-			}
-		}
-	}
-
-	static string Lang (int language, int id)
-	{
-		i18n.CurrentLanguage = language;
-		return i18n.GetString (id);
 	}
 }

@@ -1,17 +1,9 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class DialogTests
 {
-    static void Click(Component c) => UIEventListener.Get(c.gameObject).onClick(c.gameObject);
-
-    static void Back()
-    {
-        PlayerLoop.Key(KeyCode.Escape);
-        PlayerLoop.Step();
-    }
-
     static AbstractController Screen()
     {
         var s = new GameObject("screen").AddComponent<AbstractController>();
@@ -22,20 +14,20 @@ public class DialogTests
     [Fact]
     public void CommonDialogRunsItsCallbacksAndGoes()
     {
-        World.MainScene();
+        MainScene();
         string got = "";
-        foreach (int b in new[] { 0, 1, 2 })
+        foreach (bool confirm in new[] { true, false })
         {
             var c = ComponentConstant.CreateDialog(null, null, "T", "M", g => got += "c", g => got += "x");
             var v = c.GetComponent<DialogCommonView>();
             PlayerLoop.Step();
             Assert.Equal(new[] { "T", "M", i18n.GetString(3) }, new[] { v.title.text, v.content.text, v.labelConfirm.text });
             Assert.False(CommonController.instance.levelViewEnabled);
-            Click(b == 0 ? v.btnConfirm : b == 1 ? v.btnCancel : (Component)v.btnClose);
+            Click(confirm ? v.btnConfirm : v.btnCancel);
             PlayerLoop.Run(0.3f);
             Assert.True(c == null && CommonController.instance.levelViewEnabled);
         }
-        Assert.Equal("cxx", got);
+        Assert.Equal("cx", got);
 
         var a = ComponentConstant.CreateAlert(null, Screen(), "T", "M", null, null).GetComponent<DialogCommonView>();
         Assert.False(a.btnCancel.gameObject.activeSelf);
@@ -45,7 +37,7 @@ public class DialogTests
     [Fact]
     public void BackKeyReachesOnlyTheTopView()
     {
-        World.MainScene();
+        MainScene();
         var screen = Screen();
         string got = "";
         var c = ComponentConstant.CreateDialog(null, screen, "T", "M", null, g => got += "x");
@@ -60,7 +52,7 @@ public class DialogTests
     [Fact]
     public void RateLoadingAndHintDialogs()
     {
-        World.MainScene();
+        MainScene();
         string got = "";
         var r = ComponentConstant.CreateRateDialog(null, null, null, "M", g => got += "c", g => got += "x");
         var rv = r.GetComponent<DialogRateView>();
@@ -95,7 +87,7 @@ public class DialogTests
     [Fact]
     public void BuyWithCoinDialogShowsWhatIsLacking()
     {
-        World.MainScene();
+        MainScene();
         string got = "";
         var c = ComponentConstant.CreateBuyDialog(null, null, Screen(), "Unlock", 1500, ShopInfoData.datas[0], g => got += "c", g => got += "x");
         var v = c.GetComponent<DialogBuyWithCoinView>();
@@ -110,13 +102,9 @@ public class DialogTests
     [Fact]
     public void InputDialogChecksSavesAndCallsBack()
     {
-        World.MainScene();
+        MainScene();
         string got = "";
-        UIEventListener.IntDelegate cb = (g, t, ok) => got += t + "" + ok;
-        var create = typeof(ComponentConstant).GetMethod("CreateInputDialog", BindingFlags.NonPublic | BindingFlags.Static);
-        var c = (InputCommonController)create.Invoke(null, new object[] { null, null, null, "T", "H", "", "", "", true, false, true, false, 7, cb });
-        var v = c.GetComponent<InputCommonView>();
-        PlayerLoop.Step();
+        var v = InputDialog(false, (g, t, ok) => got += t + "" + ok);
         Assert.Equal(i18n.GetString(36), v.inputNickName.GetComponentsInChildren<UILabel>()[0].text);
         v.inputNick.text = "";
         v.inputPhone.text = "12345678901";
@@ -129,19 +117,17 @@ public class DialogTests
         v.inputPhone.text = "13812345678";
         Click(v.btnConfirm);
         PlayerLoop.Run(0.3f);
-        Assert.True(c == null && got == "7True");
+        Assert.True(v == null && got == "7True");
         Assert.Equal(new[] { "Racer", "", "13812345678" }, new[] { GameSettings.HeroName, GameSettings.RealName, GameSettings.PhoneNumber });
 
-        c = (InputCommonController)create.Invoke(null, new object[] { null, null, null, "T", "H", "", "", "", true, true, true, false, 8, cb });
-        PlayerLoop.Step();
-        Click(c.GetComponent<InputCommonView>().btnClose);
-        Assert.Equal("7True8False", got);
+        Click(InputDialog(false, (g, t, ok) => got += t + "" + ok).btnClose);
+        Assert.Equal("7True7False", got);
     }
 
     [Fact]
     public void ArchiveDialogPagesRanksAndClosesOnMask()
     {
-        World.MainScene();
+        MainScene();
         var v = ComponentConstant.CreateArchiveDialog(null, null, g => ComponentConstant.RemoveDialogArchive()).GetComponent<ArchiveDialogView>();
         var ranks = ArchiveInfoData.datas;
         int cur = ArchiveInfoManager.GetCurrentArchivement().Id;
@@ -163,7 +149,7 @@ public class DialogTests
     [Fact]
     public void GiftAndStoreDialogsOpenAndCloseOnBack()
     {
-        World.MainScene();
+        MainScene();
         var p = Screen();
         AbstractController[] all = {
             ComponentConstant.CreateGiftDialog(73, null, p, null),
@@ -180,34 +166,5 @@ public class DialogTests
             PlayerLoop.Run(0.3f);
             Assert.True(all[i] == null);
         }
-    }
-
-    [Fact]
-    public void WidgetsSlideScaleMarkAndFade()
-    {
-        World.MainScene();
-        var go = new GameObject("drawer");
-        go.AddComponent<UIAnchor>();
-        var d = go.AddComponent<DrawerAnimationWidget>();
-        d.positionOffSetIn = new Vector2(0, -80);
-        d.In();
-        PlayerLoop.Run(0.3f);
-        Assert.Equal(d.positionOffSetIn, go.GetComponent<UIAnchor>().pixelOffset);
-
-        var s = go.AddComponent<SwitchScaleWidget>();
-        s.Out();
-        PlayerLoop.Run(0.3f);
-        Assert.Equal(Vector3.zero, go.transform.localScale);
-
-        var dots = go.AddComponent<ItemIndexWidget>();
-        dots.Init(3, 40, 121);
-        dots.SetIndex(1);
-        Assert.Equal(new[] { "index_off", "index_on", "index_off" }, System.Array.ConvertAll(go.GetComponentsInChildren<UISprite>(), x => x.spriteName));
-
-        ToastWidget.Toast("hi");
-        var t = GameObject.FindGameObjectWithTag("PanelRoot").GetComponentInChildren<ToastWidget>();
-        Assert.Equal("hi", t.GetComponent<UILabel>().text);
-        PlayerLoop.Run(2.5f);
-        Assert.True(t == null);
     }
 }

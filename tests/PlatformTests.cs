@@ -3,20 +3,19 @@ using System.IO;
 using com.unity3d.player;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class PlatformTests : IDisposable
 {
     public PlatformTests()
     {
-        World.MainScene();
+        MainScene();
     }
 
     public void Dispose()
     {
         UnityPlayerActivity.Paid = false;
     }
-
-    static void Click(Component c) => UIEventListener.Get(c.gameObject).onClick(c.gameObject);
 
     static DialogCommonView Confirm()
     {
@@ -40,10 +39,16 @@ public class PlatformTests : IDisposable
     public void StorePacksAreConfirmedThenCreditedOnlyWhenPaid()
     {
         int coins = GameSettings.CountCoin, n2o = GameSettings.CountN2O;
-        var coin = ComponentConstant.CreateCoinsStore(null, null, null).GetComponent<DialogCoinsStoreView>();
-        PlayerLoop.Step();
-        coin.delBuyCoins2(null);
-        Assert.Equal(string.Format(i18n.GetString(600), 12f, ShopInfoData.datas[1].BuyInfo.Name), Confirm().content.text);
+        string text = null;
+        foreach (int language in new[] { 0, 1 })
+        {
+            PlayerPrefs.SetInt("language", language);
+            var coin = ComponentConstant.CreateCoinsStore(null, null, null).GetComponent<DialogCoinsStoreView>();
+            PlayerLoop.Step();
+            coin.delBuyCoins2(null);
+            text = Confirm().content.text;
+        }
+        Assert.Equal(string.Format(i18n.GetString(600), 12f, string.Format(i18n.GetString(602), 1500)), text);
         Assert.Equal(coins, GameSettings.CountCoin);
 
         UnityPlayerActivity.Paid = true;
@@ -67,7 +72,6 @@ public class PlatformTests : IDisposable
         Assert.False(ShopInfoData.datas[73].IsGot);
 
         PlayerPrefs.SetInt("pay_way", Payment.PAY_WAY_INTOUCH);
-        ComponentConstant.CreateBuyDialog(null, null, null, "T", 1000, ShopInfoData.datas[0], null, null);
         view = ComponentConstant.CreateGiftDialog(73, null, null, null).GetComponent<GiftDialogView>();
         Assert.Equal(string.Format(i18n.GetString(513), "USD 12"), view.labelPriceNow.text);
         int coins = GameSettings.CountCoin, n2o = GameSettings.CountN2O;

@@ -1,12 +1,8 @@
 using System;
-using System.Collections;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using com.unity3d.player;
 using UnityEngine;
 using Xunit;
+using static World;
 
 public class ScreenTests : IDisposable
 {
@@ -14,36 +10,13 @@ public class ScreenTests : IDisposable
 
     public ScreenTests()
     {
-        World.MainScene();
+        MainScene();
     }
 
     public void Dispose()
     {
         server?.Stop();
         UnityPlayerActivity.Paid = false;
-    }
-
-    static void Click(Component c) => UIEventListener.Get(c.gameObject).onClick(c.gameObject);
-
-    static void Back()
-    {
-        PlayerLoop.Key(KeyCode.Escape);
-        PlayerLoop.Step();
-    }
-
-    static void Swipe(float x0, float x1)
-    {
-        PlayerLoop.Touch(new Vector2(x0, 100), TouchPhase.Began);
-        PlayerLoop.Step();
-        PlayerLoop.Touch(new Vector2(x1, 100), TouchPhase.Ended);
-        PlayerLoop.Step();
-    }
-
-    static void Pump(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++, Thread.Sleep(10))
-            PlayerLoop.Step();
-        Assert.True(done());
     }
 
     static T Item<T>(GameObject grid, string name) where T : Component => grid.transform.FindChild(name).GetComponent<T>();
@@ -55,34 +28,34 @@ public class ScreenTests : IDisposable
         return GameObject.Find("ViewExam").GetComponent<ExamView>();
     }
 
-    AwardRankView Tournament(int keep = 5)
+    AwardRankView Tournament()
     {
-        var l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        string url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port + "/";
-        l.Stop();
-        server = GameServer.Start(url);
-        var matches = (IList)typeof(GameServer).GetField("matches", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server);
-        while (matches.Count > keep)
-            matches.RemoveAt(keep);
-        PlayerPrefs.SetString("server_url", url);
+        server = Server();
+        return Open(5);
+    }
+
+    static AwardRankView Open(int matches)
+    {
         AwardRankManager.IsLoaded = false;
         AwardRankController.Create(CommonController.instance);
         var v = GameObject.Find("ViewAwardRank").GetComponent<AwardRankView>();
-        Pump(() => v.itemGrid.transform.childCount == keep);
+        Pump(() => v.itemGrid.transform.childCount == matches);
         return v;
     }
 
     [Fact]
     public void ExamPagesWrapByArrowsAndSwipes()
     {
-        PlayerPrefs.SetInt("LevelStars" + LevelInfoManager.GetExamChapter().LevelInfos[8].Id, 2);
+        PlayerPrefs.SetInt("LevelStars" + (LevelInfoData.LV_EXAM_BEGIN + 8), 2);
         var v = Exam();
         var last = Item<ItemExamWidget>(v.itemGrid, "ItemExam8");
         Assert.Equal(LevelInfoManager.GetExamChapter().LevelInfos[8].Name, last.labelName.text);
         Assert.Equal(new[] { "star_on", "star_on", "star_off" }, Array.ConvertAll(last.imgStars, s => s.spriteName));
 
+        var arrow = v.imgPrev.GetComponentInChildren<UISprite>();
+        Assert.True(arrow.alpha < 1);
         Click(v.imgPrev);
+        Assert.Equal(1f, arrow.alpha);
         Assert.Equal(8, GameSettings.IndexExamPage);
         Assert.Equal(last.transform.localPosition.x + v.ItemWidth, Item<ItemExamWidget>(v.itemGrid, "ItemExam0").transform.localPosition.x);
         Click(v.imgNext);
@@ -91,7 +64,7 @@ public class ScreenTests : IDisposable
         Assert.Equal(1, GameSettings.IndexExamPage);
         Swipe(1000, 950);
         Assert.Equal(1, GameSettings.IndexExamPage);
-        Swipe(700, 1000);
+        Swipe(700, 1000, true);
         Swipe(700, 1000);
         Assert.Equal(8, GameSettings.IndexExamPage);
     }
@@ -121,6 +94,8 @@ public class ScreenTests : IDisposable
     public void TitleBarShowsWealthAndRefreshesAfterABuy()
     {
         var t = Exam().titleBar;
+        Assert.Equal(t.GetComponent<DrawerAnimationWidget>().positionOffSetIn, t.GetComponent<UIAnchor>().pixelOffset);
+        Assert.Equal(t.panelCoinShop.positionOffSetOut, t.panelCoinShop.GetComponent<UIAnchor>().pixelOffset);
         Assert.Equal(new[] { GameSettings.CountCoin + "", GameSettings.CountN2O + "", ArchiveInfoManager.SkillPoint + "" },
             new[] { t.btnCoin.label.text, t.btnN2O.label.text, t.btnArchivement.label.text });
         int coins = GameSettings.CountCoin;
@@ -191,7 +166,12 @@ public class ScreenTests : IDisposable
     [Fact]
     public void TournamentPagingStopsAtTheEndsWithThreeMatches()
     {
-        var v = Tournament(3);
+        string match = "{\"matchId\": 1, \"matchName\": \"Cup\", \"costValue\": 0, \"state\": 1, \"awardList\": [], \"rankList\": []}";
+        using var raw = Answer("{\"status\": 0, \"userUpdateRsp\": {\"status\": 0, \"userId\": \"u1\"}, \"matchQueryRsp\": {\"status\": 0, \"matchList\": ["
+            + match + ", " + match + ", " + match + "]}}");
+        var v = Open(3);
+        Click(v.imgNext);
+        Click(v.imgNext);
         Click(v.imgNext);
         Assert.Equal(2, AwardRankManager.Instance.CurrentItem);
         Assert.False(v.imgNext.gameObject.activeSelf);
@@ -205,17 +185,24 @@ public class ScreenTests : IDisposable
     [Fact]
     public void TournamentStartClaimsOrEnters()
     {
+        GameSettings.RealName = "Li Lei";
         var v = Tournament();
         var claim = Item<ItemAwardRankWidget>(v.itemGrid, "ItemAwardRank2");
         Click(claim.btnStart);
         Pump(() => !claim.btnStart.gameObject.activeSelf);
         Assert.True(AwardRankManager.Instance.GetEntityAwardRank(2).GetPrefabValue(EntityAwardRank.InterfaceEnum.writeAwardInfo));
+        lock (server.awardInfos)
+            Assert.Equal("Li Lei", server.awardInfos[OnlineSettings.UserID + "/1203"].realName);
+        Assert.Equal(0, AwardRankManager.Instance.GetFitFirstIndex());
 
+        int coins = GameSettings.CountCoin;
         Click(v.imgPrev);
         Click(v.imgPrev);
         Click(Item<ItemAwardRankWidget>(v.itemGrid, "ItemAwardRank0").btnStart);
         Pump(() => Application.loadedLevelName == "CarSelectScene");
         Assert.Equal(4, CarController.entry);
+        Assert.Equal(2, AwardRankManager.CurrentAIInfo.aiList.Count);
+        Assert.Equal(coins, GameSettings.CountCoin);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -5,15 +6,15 @@ using Xunit;
 public class StartTests
 {
     [Theory]
-    [InlineData(1920, 1080, 1, 0, 1f)]
-    [InlineData(1280, 1024, 0, 1, 0.703125f)]
-    public void StartsFromWelcomeThroughPreloadToMainScene(int width, int height, int sound, int language, float ratioWidth)
+    [InlineData(2560, 1080, 1, 0, 1f, 0.75f)]
+    [InlineData(1280, 1024, 0, 1, 0.703125f, 1f)]
+    public void StartsFromWelcomeThroughPreloadToMainScene(int width, int height, int sound, int language, float ratioWidth, float ratioHeight)
     {
         PlayerLoop.Reset();
         PlayerLoop.SetScreen(width, height);
         Application.targetFrameRate = 0;
         PlayerPrefs.SetInt("sound_switch", sound);
-        i18n.CurrentLanguage = language;
+        PlayerPrefs.SetInt("language", language);
         PlayerPrefs.SetString("CurrentArchivementSkillPoint", "5000");
         List<string> levels = new List<string>();
         PlayerLoop.SceneBuilder = name => { levels.Add(name); SceneBuilder.Build(name); };
@@ -29,8 +30,8 @@ public class StartTests
         PlayerLoop.Run(0.2f);
         Assert.Equal(new[] { "Welcome", "PreloadScene", "MainScene" }, levels);
         Assert.Equal(ratioWidth, Constant.ratioWidth, 4);
-        Assert.Equal(1f, Constant.ratioHeight);
-        Assert.Equal(ratioWidth, Constant.ratioChanged, 4);
+        Assert.Equal(ratioHeight, Constant.ratioHeight, 4);
+        Assert.Equal(Math.Min(ratioWidth, ratioHeight), Constant.ratioChanged, 4);
         Assert.Equal(5000, ArchiveInfoManager.SkillPoint);
         Assert.NotNull(GameObject.FindGameObjectWithTag("PanelRoot").GetComponent<UIPanel>());
         Assert.NotNull(CommonController.instance);
