@@ -307,14 +307,14 @@ public class AwardRankController : AbstractController {
     if (awardRankView != null) {
       return;
     }
-    // Clearing IsLoaded forces a fresh list fetch the next time this screen opens.
-    AwardRankManager.IsLoaded = false;
     // If either shop panel is at its slid-in offset, Back only closes the panels and stays on this
     // screen.
     if (rankView.titleBar.panelN2OShop.positionOffSetIn == rankView.titleBar.panelN2OShop.gameObject.GetComponent<UIAnchor>().pixelOffset ||
         rankView.titleBar.panelCoinShop.positionOffSetIn == rankView.titleBar.panelCoinShop.gameObject.GetComponent<UIAnchor>().pixelOffset) {
       rankView.titleBar.HideAllPanels();
     } else {
+      // Clearing IsLoaded forces a fresh list fetch the next time this screen opens.
+      AwardRankManager.IsLoaded = false;
       rankView.MoveOut();
       // Invoke looks the method up by its string name, so renaming BackInvoke breaks this call
       // without a compile error.

@@ -91,7 +91,7 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   /// Returns 0 when nothing has loaded yet.
   /// </summary>
   public int GetEntityAwardRankNum() {
-    if (response == null) {
+    if (response == null || response.matchList == null) {
       return 0;
     }
     return response.matchList.Count;
@@ -101,14 +101,14 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   /// Returns null for an index out of range.
   /// </summary>
   public EntityAwardRank GetEntityAwardRank(int index) {
-    if (response.matchList == null || index < 0 || response.matchList.Count <= index) {
+    if (response == null || response.matchList == null || index < 0 || response.matchList.Count <= index) {
       return null;
     }
     return response.matchList[index];
   }
 
   public EntityAwardRank GetCurrentEntity() {
-    if (response.matchList == null || currentItem < 0 || response.matchList.Count <= currentItem) {
+    if (response == null || response.matchList == null || currentItem < 0 || response.matchList.Count <= currentItem) {
       return null;
     }
     return response.matchList[currentItem];
@@ -160,7 +160,7 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   /// first state 0 match, and otherwise page 0.
   /// </summary>
   public int GetFitFirstIndex() {
-    if (response != null) {
+    if (response != null && response.matchList != null) {
       for (int i = 0; i < response.matchList.Count; i++) {
         if (response.matchList[i].state == 3 &&
             response.matchList[i].isUserHasAward() &&      // 能获得奖励的奖

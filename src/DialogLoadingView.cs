@@ -28,7 +28,7 @@ public class DialogLoadingView : AbstractView
         this.panMain.GetComponent<SwitchScaleWidget>().scaleAble = false;
         this.scaleAble = false;
     }
-    void FixedUpdate()
+    void Update()
     {
         iconLoading.gameObject.transform.Rotate(0f, 0f, -1f);
     }

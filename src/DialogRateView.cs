@@ -25,6 +25,7 @@ public class DialogRateView : AbstractView
         this.commonController = commonController;
         this.delConfirmAdditional = delConfirm;
         this.delCancelAdditional = delCancel;
+        this.title.text = title;
         if (labelConfirm != null)
         {
             labelConfirm.text = i18n.GetString(3);

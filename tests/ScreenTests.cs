@@ -158,6 +158,12 @@ public class ScreenTests : IDisposable
         Swipe(700, 1000);
         Assert.Equal(4, AwardRankManager.Instance.CurrentItem);
 
+        v.titleBar.panelCoinShop.In();
+        PlayerLoop.Run(0.3f);
+        Back();
+        PlayerLoop.Run(0.3f);
+        Click(v.imgNext);
+        Assert.Equal(0, AwardRankManager.Instance.CurrentItem);
         Back();
         PlayerLoop.Run(0.2f);
         Assert.True(v == null && !AwardRankManager.IsLoaded);
