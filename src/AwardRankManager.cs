@@ -162,19 +162,19 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   public int GetFitFirstIndex() {
     if (response != null && response.matchList != null) {
       for (int i = 0; i < response.matchList.Count; i++) {
-        if (response.matchList[i].state == 3 &&
+        if (response.matchList[i] != null && response.matchList[i].state == 3 &&
             response.matchList[i].isUserHasAward() &&      // 能获得奖励的奖
             !response.matchList[i].GetPrefabValue(EntityAwardRank.InterfaceEnum.writeAwardInfo)) {  // 且还没填写过信息
           return i;
         }
       }
       for (int i = 0; i < response.matchList.Count; i++) {
-        if (response.matchList[i].state == 1) {
+        if (response.matchList[i] != null && response.matchList[i].state == 1) {
           return i;
         }
       }
       for (int i = 0; i < response.matchList.Count; i++) {
-        if (response.matchList[i].state == 0) {
+        if (response.matchList[i] != null && response.matchList[i].state == 0) {
           return i;
         }
       }
