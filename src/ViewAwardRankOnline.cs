@@ -28,14 +28,16 @@ public class ViewAwardRankOnline : MonoBehaviour
 		controller.rankView.HidePanMain ();
 
 		EntityAwardRank entity = AwardRankManager.Instance.GetEntityAwardRank (item);
-		view.labelTitle.text = entity.matchName;
-		for (int i = 0; entity.rankList != null && i < entity.rankList.Count; i++) {
-			GameObject row = new GameObject ("labelRank" + i);
-			row.transform.parent = view.gridRanks.transform;
-			row.transform.localPosition = new Vector3 (0, -50 * i, 0);
-			row.AddComponent<UILabel> ().text = string.Format ("{0}. {1}  {2}", entity.rankList [i].rank, entity.rankList [i].nickName, entity.rankList [i].score);
+		if (entity != null) {
+			view.labelTitle.text = entity.matchName;
+			for (int i = 0; entity.rankList != null && i < entity.rankList.Count; i++) {
+				GameObject row = new GameObject ("labelRank" + i);
+				row.transform.parent = view.gridRanks.transform;
+				row.transform.localPosition = new Vector3 (0, -50 * i, 0);
+				row.AddComponent<UILabel> ().text = string.Format ("{0}. {1}  {2}", entity.rankList [i].rank, entity.rankList [i].nickName, entity.rankList [i].score);
+			}
 		}
-		view.labelUserRank.text = entity.userRank == null ? i18n.GetString (759) : string.Format (i18n.GetString (760), entity.userRank);
+		view.labelUserRank.text = entity == null || entity.userRank == null ? i18n.GetString (759) : string.Format (i18n.GetString (760), entity.userRank);
 		view.ShowWaiting (false, string.Empty);
 		view.btnClose.SetDelegate (view.Close);
 	}

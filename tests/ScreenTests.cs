@@ -231,4 +231,18 @@ public class ScreenTests : IDisposable
         Swipe(1000, 700);
         Assert.Equal(3, AwardRankManager.Instance.CurrentItem);
     }
+
+    [Fact]
+    public void RankOverlayBeforeTheListLoadsSaysNotRankedAndCloses()
+    {
+        using var raw = Answer();
+        var v = Open(0);
+        var c = v.GetComponent<AwardRankController>();
+        PlayerLoop.Step();
+        Click(v.titleBar.btnSingleLine);
+        var o = c.awardRankView;
+        Assert.Equal(i18n.GetString(759), o.labelUserRank.text);
+        Click(o.btnClose);
+        Assert.True(c.awardRankView == null && v.IsMoveable);
+    }
 }
