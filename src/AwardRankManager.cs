@@ -27,7 +27,7 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   /// IsLoaded is set only for a non-empty list and is never cleared here. Each award list is sorted
   /// once on arrival.
   /// </summary>
-  protected void OnRequestCallback1(object request, object response, int error) {
+  protected void OnAwardRankCallback(object request, object response, int error) {
     this.response = response as ResponseAwardRank;
     if (this.response != null && this.response.matchList != null && this.response.matchList.Count != 0) {
       IsLoaded = true;
@@ -50,7 +50,7 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   /// The combined response also carries a user update, which is passed on before the list callback
   /// runs.
   /// </summary>
-  protected void OnRequestCallback2(object request, object response, int error) {
+  protected void OnAwardRankUpdateCallback(object request, object response, int error) {
     if (response != null) {
       this.response = ((ResponseAwardRankUpdate)response).matchQueryRsp;
       this.user = ((ResponseAwardRankUpdate)response).userUpdateRsp;
@@ -81,9 +81,9 @@ public class AwardRankManager {  //获取奖励排行榜逻辑外加页码
   public void GetAwardRank(Constant.VoidObjectDelegate onRequestCallback) {
     this.onRequestCallback = onRequestCallback;
     if (OnlineSettings.UserID == null) {
-      OnlineController.Instance.ListAwardRankUpdate(new Constant.VoidObjectDelegate(OnRequestCallback2));
+      OnlineController.Instance.ListAwardRankUpdate(new Constant.VoidObjectDelegate(OnAwardRankUpdateCallback));
     } else {
-      OnlineController.Instance.ListAwardRank(new Constant.VoidObjectDelegate(OnRequestCallback1));
+      OnlineController.Instance.ListAwardRank(new Constant.VoidObjectDelegate(OnAwardRankCallback));
     }
   }
 
