@@ -12,7 +12,7 @@ public class AIInfoManager
 	/// </summary>
 	public static AIInfo[] GetAIInfosByLevelId (int levelId)
 	{
-		if (levelId < 0 || levelId >= 63)
+		if (levelId < 0 || levelId >= LevelInfoData._ID_MAX)
 			return null;
 		
 		for (int i = 0; i < AIInfoData.datas.Length; i++) {

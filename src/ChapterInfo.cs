@@ -96,7 +96,7 @@ public class ChapterInfo
 	public int StarCount {
 		get {
 			int starCount = 0;
-			for (int i = 0; i < 6; i++) {
+			for (int i = 0; i < LevelInfoData.LEVELS_PER_CHAPTER; i++) {
 				starCount += LevelInfos [i].UnlockStars;
 			}
 			return starCount;
@@ -153,7 +153,7 @@ public class ChapterInfo
 	/// </summary>
 	public void UnlockNextLevel ()
 	{
-		if (mUnlockLevel >= 6)
+		if (mUnlockLevel >= LevelInfoData.LEVELS_PER_CHAPTER)
 			return;
 		mUnlockLevel++;
 		PlayerPrefs.SetInt (UNLOCK_CHAPTER_LEVEL_TAG + mId, mUnlockLevel);

@@ -45,7 +45,7 @@ public class DialogBuyWithCoinView : AbstractView
 
         int payPoint = PaymentSettings.GetPayPointFromBuyID(suggest.Id);
         ProductInfo pi = null;
-        if (payPoint != -1 && Payment.CurrentPayWay == 524288)
+        if (payPoint != -1 && Payment.CurrentPayWay == Payment.PAY_WAY_INTOUCH)
         {
             string payCode = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(payPoint);
             if (!payCode.Equals("0000"))
@@ -56,7 +56,7 @@ public class DialogBuyWithCoinView : AbstractView
 
         if (pi == null)
         {
-            if (Payment.CurrentPayWay == 524288)
+            if (Payment.CurrentPayWay == Payment.PAY_WAY_INTOUCH)
             {
                 string.Format(i18n.GetString(525), "USD " + suggest.PharseCurrency / 100f, suggest.GoodAmountOrId);
             }

@@ -36,7 +36,7 @@ public class GiftDialogView : AbstractView {
 
 		if (payPoint != -1) {
 			// Only this pay way looks up store products; every other way uses the local branch.
-			if(Payment.CurrentPayWay == 524288) {
+			if(Payment.CurrentPayWay == Payment.PAY_WAY_INTOUCH) {
 				string gInfo = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(payPoint);
 				string gInfoT1 = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindT1);
 				string gInfoT3 = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindT3);
@@ -62,7 +62,7 @@ public class GiftDialogView : AbstractView {
 				labelDescription.gameObject.SetActive (false);
 			}
 
-			if (mGiftInfo.Id == 73) {
+			if (mGiftInfo.Id == ShopInfoData.GIFT_ADVENTURE) {
 				btnCancel.SetLabel(520); // only the adventure gift has delay view, other gift has cancel businuss
 			} else {
 				btnCancel.SetLabel(515); // cancel
@@ -72,8 +72,8 @@ public class GiftDialogView : AbstractView {
 
 			// Unit price of the reference pack times this gift's amount. E.g. a 6.0 pack of 600
 			// coins gives 0.01 each, so a 1200-coin gift shows 12.0.
-			float priceT1 = (float)gProductT1.PriceAmount / ((float)ShopInfoData.datas[0].GoodAmountOrId) * mGiftInfo.GoodAmountOrId;
-			float priceT3 = (float)gProductT3.PriceAmount / ((float)ShopInfoData.datas[3].GoodAmountOrId) * mGiftInfo.GoodAmountOrId2;
+			float priceT1 = (float)gProductT1.PriceAmount / ((float)ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId) * mGiftInfo.GoodAmountOrId;
+			float priceT3 = (float)gProductT3.PriceAmount / ((float)ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId) * mGiftInfo.GoodAmountOrId2;
 			
 			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceT1);
 			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceT3);
@@ -91,7 +91,7 @@ public class GiftDialogView : AbstractView {
 				labelDescription.gameObject.SetActive (false);
 			}
 			
-			if (mGiftInfo.Id == 73) {
+			if (mGiftInfo.Id == ShopInfoData.GIFT_ADVENTURE) {
 				btnCancel.SetLabel(520); // only the adventure gift has delay view, other gift has cancel businuss
 			} else {
 				btnCancel.SetLabel(515); // cancel
@@ -100,8 +100,8 @@ public class GiftDialogView : AbstractView {
 			btnConfirm.SetLabel(514); // buy
 			
 			// PharseCurrency is in hundredths. E.g. 600 for 600 coins gives 0.01 per coin.
-			float priceT1 = ShopInfoData.datas[0].PharseCurrency / 100f / ShopInfoData.datas[0].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
-			float priceT3 = ShopInfoData.datas[3].PharseCurrency / 100f / ShopInfoData.datas[3].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
+			float priceT1 = ShopInfoData.datas[ShopInfoData.COIN_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
+			float priceT3 = ShopInfoData.datas[ShopInfoData.N2O_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
 			
 			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceT1);
 			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceT3);
@@ -110,7 +110,7 @@ public class GiftDialogView : AbstractView {
 			// = 15.
 			labelPriceOld.text = string.Format (i18n.GetString (512), mGiftInfo.PharseCurrency / mGiftInfo.Discount / 10f);
 			// With this pay way the current price gets a "USD " prefix.
-			if(Payment.CurrentPayWay == 524288) {
+			if(Payment.CurrentPayWay == Payment.PAY_WAY_INTOUCH) {
 				labelPriceNow.text = string.Format(i18n.GetString(513),("USD " + (mGiftInfo.PharseCurrency / 100f).ToString())); // now
 			} else {
 				labelPriceNow.text = string.Format(i18n.GetString(513),(mGiftInfo.PharseCurrency / 100f)); // now
