@@ -252,8 +252,6 @@ public class AwardRankController : AbstractController {
   /// award info as written.
   /// </summary>
   protected void OnGetAwardRequestCallback(object request, object response, int error) {
-    var retdata = response as ResponseQueryBase;
-
     rankView.SetWatting(false, string.Empty);
     if (error == 1) {
              ComponentConstant.CreateDialog(null, this, i18n.GetString(24), OnlineController.Instance.GetOnlineErrorMsg(error));

@@ -202,8 +202,8 @@ public class AwardRankView : AbstractView {
     }
     // The scroll offset and clip centre move in opposite directions so the clip stays on the
     // current page. For example, index 2 with width 1920 gives x = -3840 and a clip x of 3840.
-    viewScroll.transform.localPosition = new Vector3((float)(-itemWidth * AwardRankManager.Instance.CurrentItem), -50 * Constant.ratioChanged, 0);
-    viewScroll.GetComponent<UIPanel>().clipRange = new Vector4((float)(itemWidth * AwardRankManager.Instance.CurrentItem), 0, 800, 400);
+    viewScroll.transform.localPosition = new Vector3(-itemWidth * AwardRankManager.Instance.CurrentItem, -50 * Constant.ratioChanged, 0);
+    viewScroll.GetComponent<UIPanel>().clipRange = new Vector4(itemWidth * AwardRankManager.Instance.CurrentItem, 0, 800, 400);
 
     // Only called with two or more pages, because StartUpdatePageIndex indexes the widget list.
     if (AwardRankManager.Instance.GetEntityAwardRankNum() >= 2) {

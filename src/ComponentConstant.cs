@@ -9,7 +9,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogCoinsStoreController CreateCoinsStore(CommonController commonController, GameObject parentPanel, AbstractController parent)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogCoinStore"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogCoinStore"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -30,7 +30,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogNitroStoreController CreateNitroStore(CommonController commonController, GameObject parentPanel, AbstractController parent)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogNitroStore"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogNitroStore"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -56,7 +56,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogCommonController CreateDialog(CommonController commonController, GameObject parentPanel, AbstractController parent, string msg, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogCommon"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogCommon"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -77,7 +77,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogRateController CreateRateDialog(CommonController commonController, GameObject parentPanel, AbstractController parent, string msg, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogRate"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogRate"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -103,7 +103,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogCommonController CreateDialog(CommonController commonController, GameObject parentPanel, AbstractController parent, string title, string msg, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogCommon"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogCommon"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -124,7 +124,7 @@ public class ComponentConstant : MonoBehaviour
 
     private static InputCommonController CreateInputDialog(CommonController commonController, GameObject parentPanel, AbstractController parent, string title, string hint, string nickName, string relName, string phoneNumber, bool nickCheck, bool nameCheck, bool phoneCheck, bool needUpload, int type, UIEventListener.IntDelegate delConfirm)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/InputUserInfoCommon"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/InputUserInfoCommon"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -145,7 +145,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static AbstractController CreateAlert(CommonController commonController, AbstractController parent, string title, string msg, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogCommon"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogCommon"));
         GameObject parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
         dialogPrefab.transform.parent = parentPanel.transform.parent;
         dialogPrefab.transform.localPosition = parentPanel.transform.localPosition;
@@ -160,7 +160,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static DialogLoadingController CreateDialogLoading(CommonController commonController, GameObject parentPanel, AbstractController parent, string msg)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogLoading"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogLoading"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -184,7 +184,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static ArchiveDialogController CreateArchiveDialog(GameObject parentPanel, AbstractController parent, UIEventListener.VoidDelegate delClose)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogArchivement"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogArchivement"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -205,7 +205,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static GiftDialogController CreateGiftDialog(int ShopInfoID, GameObject parentPanel, AbstractController parent, UIEventListener.VoidDelegate delClose)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogGift"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogGift"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -226,7 +226,7 @@ public class ComponentConstant : MonoBehaviour
 
     public static BigGiftDialogController CreateBigGiftDialog(int ShopInfoID, GameObject parentPanel, AbstractController parent, UIEventListener.VoidDelegate delClose)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogBigGift"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogBigGift"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");
@@ -248,7 +248,7 @@ public class ComponentConstant : MonoBehaviour
     public static DialogBuyWithCoinController CreateBuyDialog(CommonController commonController, GameObject parentPanel, AbstractController parent,
         string title, int productCoins, ShopInfo suggest, UIEventListener.VoidDelegate delConfirm, UIEventListener.VoidDelegate delCancel, int confirmStr = 5)
     {
-        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefab/Component/DialogBuyWithCoin"));
+        var dialogPrefab = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Component/DialogBuyWithCoin"));
         if (null == parentPanel)
         {
             parentPanel = GameObject.FindGameObjectWithTag("PanelRoot");

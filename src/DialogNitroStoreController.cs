@@ -32,8 +32,7 @@ public class DialogNitroStoreController : AbstractController
 
         //show a video
         activity.CallStatic("showVideoAd");
-        ShopInfoManager.ShopType shopType = ShopInfoManager.ShopType.SHOP_N2O;
-        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(shopType.ToString())[0].BuyInfo, null, new Constant.VoidStringDelegate(this.BuySuccess), null);
+        BuyInfoModel.Buy(ShopInfoManager.GetShopInfoByShopType(ShopInfoManager.ShopType.SHOP_N2O.ToString())[0].BuyInfo, null, new Constant.VoidStringDelegate(this.BuySuccess), null);
         this.Close();
     }
 

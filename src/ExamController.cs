@@ -88,7 +88,7 @@ public class ExamController : AbstractController
 		}
 		
 		if (posClickXBegin != 0 && posClickXEnd != 0) {
-			float absDistance = (float)Math.Abs (posClickXEnd - posClickXBegin);
+			float absDistance = Math.Abs (posClickXEnd - posClickXBegin);
 			// The threshold scales with width, e.g. ratioWidth 0.5 needs more than 50 pixels.
 			if (absDistance > 100 * Constant.ratioWidth) {
 				if (posClickXEnd > posClickXBegin) {

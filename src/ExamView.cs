@@ -157,7 +157,6 @@ public class ExamView : AbstractView
 		float distance = itemExamList [GameSettings.IndexExamPage].transform.localPosition.x;
 		
 		for (int i = 0; i < itemExamList.Count; i++) {
-			int indexPageCurrent = GameSettings.IndexExamPage;
 			float oldDistance = itemExamList [i].transform.localPosition.x;
 			int count = (int)((distance - oldDistance) / (1920 * Constant.ratioWidth));
 			if (count >= LevelInfoManager.GetExamChapter ().LevelInfos.Count / 2) {		

@@ -72,8 +72,8 @@ public class GiftDialogView : AbstractView {
 
 			// Unit price of the reference pack times this gift's amount. E.g. a 6.0 pack of 600
 			// coins gives 0.01 each, so a 1200-coin gift shows 12.0.
-			float priceT1 = (float)gProductT1.PriceAmount / ((float)ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId) * mGiftInfo.GoodAmountOrId;
-			float priceT3 = (float)gProductT3.PriceAmount / ((float)ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId) * mGiftInfo.GoodAmountOrId2;
+			float priceT1 = (float)gProductT1.PriceAmount / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
+			float priceT3 = (float)gProductT3.PriceAmount / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
 			
 			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceT1);
 			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceT3);
