@@ -2,31 +2,31 @@ using UnityEngine;
 
 public class DialogBuyWithCoinController : AbstractController
 {
-    private DialogBuyWithCoinView dialogCommonView;
+    private DialogBuyWithCoinView dialogView;
 
     void Awake()
     {
-        this.dialogCommonView = GetComponent<DialogBuyWithCoinView>();
-        this.dialogCommonView.delConfirm = Confirm;
-        this.dialogCommonView.delCancel = Cancel;
+        this.dialogView = GetComponent<DialogBuyWithCoinView>();
+        this.dialogView.delConfirm = Confirm;
+        this.dialogView.delCancel = Cancel;
         //在关闭dialog时手动恢复
         DisableLevelView();
     }
 
     void Confirm(GameObject button)
     {
-        if (this.dialogCommonView.delConfirmAdditional != null)
+        if (this.dialogView.delConfirmAdditional != null)
         {
-            this.dialogCommonView.delConfirmAdditional(button);
+            this.dialogView.delConfirmAdditional(button);
         }
         Close();
     }
 
     void Cancel(GameObject button)
     {
-        if (this.dialogCommonView.delCancelAdditional != null)
+        if (this.dialogView.delCancelAdditional != null)
         {
-            this.dialogCommonView.delCancelAdditional(button);
+            this.dialogView.delCancelAdditional(button);
         }
         Close();
 
@@ -35,9 +35,9 @@ public class DialogBuyWithCoinController : AbstractController
     void Close()
     {
 
-        if (this.dialogCommonView.ScaleAble == true)
+        if (this.dialogView.ScaleAble == true)
         {
-            this.dialogCommonView.MoveOut();
+            this.dialogView.MoveOut();
             Invoke("CloseInvoke", 0.2f);
         }
         else

@@ -4,16 +4,16 @@ using UnityEngine;
 
 public class DialogCoinsStoreController : AbstractController
 {
-    private DialogCoinsStoreView dialogCommonView = null;
+    private DialogCoinsStoreView dialogView = null;
 
     private void Awake()
     {
-        this.dialogCommonView = gameObject.GetComponent<DialogCoinsStoreView>();
-        this.dialogCommonView.delBuyFree = new UIEventListener.VoidDelegate(this.BuyFree);
-        this.dialogCommonView.delBuyCoins1 = new UIEventListener.VoidDelegate(this.BuyCoins1);
-        this.dialogCommonView.delBuyCoins2 = new UIEventListener.VoidDelegate(this.BuyCoins2);
-        this.dialogCommonView.delBuyCoins3 = new UIEventListener.VoidDelegate(this.BuyCoins3);
-        this.dialogCommonView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
+        this.dialogView = gameObject.GetComponent<DialogCoinsStoreView>();
+        this.dialogView.delBuyFree = new UIEventListener.VoidDelegate(this.BuyFree);
+        this.dialogView.delBuyCoins1 = new UIEventListener.VoidDelegate(this.BuyCoins1);
+        this.dialogView.delBuyCoins2 = new UIEventListener.VoidDelegate(this.BuyCoins2);
+        this.dialogView.delBuyCoins3 = new UIEventListener.VoidDelegate(this.BuyCoins3);
+        this.dialogView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
 
         this.DisableLevelView();
     }
@@ -37,7 +37,7 @@ public class DialogCoinsStoreController : AbstractController
         Debug.Log("OnVideoClosed:" + msg);
         if (msg.Equals("true"))
         {
-            this.dialogCommonView.OnGetCoins();
+            this.dialogView.OnGetCoins();
         }
     }
 
@@ -85,9 +85,9 @@ public class DialogCoinsStoreController : AbstractController
 
     private void Close()
     {
-        if (dialogCommonView.ScaleAble)
+        if (dialogView.ScaleAble)
         {
-            this.dialogCommonView.MoveOut();
+            this.dialogView.MoveOut();
             base.Invoke("CloseInvoke", 0.2f);
         }
         else
@@ -102,7 +102,7 @@ public class DialogCoinsStoreController : AbstractController
     }
     public override void Back(GameObject button)
     {
-        this.dialogCommonView.delClose(button);
+        this.dialogView.delClose(button);
     }
 
     /// <summary>

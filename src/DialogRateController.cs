@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class DialogRateController : AbstractController
 {
-    private DialogRateView dialogCommonView = null;
+    private DialogRateView dialogView = null;
 
 	private void Awake()
     {
-        this.dialogCommonView = gameObject.GetComponent<DialogRateView>();
-        this.dialogCommonView.delConfirm = new UIEventListener.VoidDelegate(this.Confirm);
-        this.dialogCommonView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
+        this.dialogView = gameObject.GetComponent<DialogRateView>();
+        this.dialogView.delConfirm = new UIEventListener.VoidDelegate(this.Confirm);
+        this.dialogView.delClose = new UIEventListener.VoidDelegate(this.Cancel);
 
         this.DisableLevelView();
     }
 
     private void Confirm(GameObject button)
     {
-        if (this.dialogCommonView.delConfirmAdditional != null)
+        if (this.dialogView.delConfirmAdditional != null)
         {
-            this.dialogCommonView.delConfirmAdditional(button);
+            this.dialogView.delConfirmAdditional(button);
         }
         this.EnableLevelView();
         this.Close();
@@ -25,9 +25,9 @@ public class DialogRateController : AbstractController
 
     private void Cancel(GameObject button)
     {
-        if (this.dialogCommonView.delCancelAdditional != null)
+        if (this.dialogView.delCancelAdditional != null)
         {
-            this.dialogCommonView.delCancelAdditional(button);
+            this.dialogView.delCancelAdditional(button);
         }
         this.EnableLevelView();
         this.Close();
@@ -40,9 +40,9 @@ public class DialogRateController : AbstractController
 
     private void Close()
     {
-        if (dialogCommonView.ScaleAble)
+        if (dialogView.ScaleAble)
         {
-            this.dialogCommonView.MoveOut();
+            this.dialogView.MoveOut();
             base.Invoke("CloseInvoke", 0.2f);
         }
         else
@@ -57,7 +57,7 @@ public class DialogRateController : AbstractController
     }
     public override void Back(GameObject button)
     {
-        this.dialogCommonView.delClose(button);
+        this.dialogView.delClose(button);
     }
 
     /// <summary>

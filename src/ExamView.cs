@@ -154,15 +154,15 @@ public class ExamView : AbstractView
 	/// </summary>
 	private void UpdateTransform ()
 	{
-		float distance = itemExamList [GameSettings.IndexExamPage].transform.localPosition.x;
+		float pos = itemExamList [GameSettings.IndexExamPage].transform.localPosition.x;
 		
 		for (int i = 0; i < itemExamList.Count; i++) {
-			float oldDistance = itemExamList [i].transform.localPosition.x;
-			int count = (int)((distance - oldDistance) / (1920 * Constant.ratioWidth));
-			if (count >= LevelInfoManager.GetExamChapter ().LevelInfos.Count / 2) {		
+			float sourcePos = itemExamList [i].transform.localPosition.x;
+			int delta = (int)((pos - sourcePos) / (1920 * Constant.ratioWidth));
+			if (delta >= LevelInfoManager.GetExamChapter ().LevelInfos.Count / 2) {		
 				itemExamList [i].transform.localPosition += new Vector3 (1920 * LevelInfoManager.GetExamChapter ().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log ("Update tranform moved : " + i);
-			} else if (count <= -LevelInfoManager.GetExamChapter ().LevelInfos.Count / 2) {
+			} else if (delta <= -LevelInfoManager.GetExamChapter ().LevelInfos.Count / 2) {
 				itemExamList [i].transform.localPosition -= new Vector3 (1920 * LevelInfoManager.GetExamChapter ().LevelInfos.Count * Constant.ratioWidth, 0, 0);
 				Debug.Log ("Update tranform moved : " + i);
 			}

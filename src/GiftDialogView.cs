@@ -25,32 +25,32 @@ public class GiftDialogView : AbstractView {
 		int payPoint = PaymentSettings.GetPayPointFromBuyID (shopInfoID);
 		// Reference packs whose prices set the per-unit price of the coin and N2O items in this
 		// gift.
-		int bindT1 = 0;
-		int bindT3 = 4;
+		int bindCoin = 0;
+		int bindN2O = 4;
 		
 		// init dev card price
 		ProductInfo gProduct = null;
-		ProductInfo gProductT1 = null;
-		ProductInfo gProductT3 = null;
+		ProductInfo gProductCoin = null;
+		ProductInfo gProductN2O = null;
 
 
 		if (payPoint != -1) {
 			// Only this pay way looks up store products; every other way uses the local branch.
 			if(Payment.CurrentPayWay == Payment.PAY_WAY_INTOUCH) {
 				string gInfo = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(payPoint);
-				string gInfoT1 = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindT1);
-				string gInfoT3 = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindT3);
+				string gInfoCoin = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindCoin);
+				string gInfoN2O = ((PayAnd_Intouch)Payment.PayPlugin).GetPayCode(bindN2O);
 				
 				// When the pay code equals "0000" all three lookups are skipped and the local
 				// branch runs.
 				if(!gInfo.Equals("0000")){
 					gProduct = ProductInfoManager.GetInstance().GetProduct(gInfo);
-					gProductT1 = ProductInfoManager.GetInstance().GetProduct(gInfoT1);
-					gProductT3 = ProductInfoManager.GetInstance().GetProduct(gInfoT3);
+					gProductCoin = ProductInfoManager.GetInstance().GetProduct(gInfoCoin);
+					gProductN2O = ProductInfoManager.GetInstance().GetProduct(gInfoN2O);
 				}
 			}
 		}
-		// Only gProduct is checked; gProductT1 and gProductT3 must also be found or the price
+		// Only gProduct is checked; gProductCoin and gProductN2O must also be found or the price
 		// lines below throw.
 		if (gProduct != null) {
 
@@ -72,11 +72,11 @@ public class GiftDialogView : AbstractView {
 
 			// Unit price of the reference pack times this gift's amount. E.g. a 6.0 pack of 600
 			// coins gives 0.01 each, so a 1200-coin gift shows 12.0.
-			float priceT1 = (float)gProductT1.PriceAmount / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
-			float priceT3 = (float)gProductT3.PriceAmount / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
+			float priceCoin = (float)gProductCoin.PriceAmount / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
+			float priceN2O = (float)gProductN2O.PriceAmount / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
 			
-			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceT1);
-			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceT3);
+			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceCoin);
+			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceN2O);
 			labelDiscount.text = string.Format (i18n.GetString (327), mGiftInfo.Discount);
 			// Discount is in tenths. E.g. price 12 at discount 8 gives 12 / 8 * 10 = 15. A
 			// discount of 0 cannot be divided by.
@@ -100,11 +100,11 @@ public class GiftDialogView : AbstractView {
 			btnConfirm.SetLabel(514); // buy
 			
 			// PharseCurrency is in hundredths. E.g. 600 for 600 coins gives 0.01 per coin.
-			float priceT1 = ShopInfoData.datas[ShopInfoData.COIN_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
-			float priceT3 = ShopInfoData.datas[ShopInfoData.N2O_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
+			float priceCoin = ShopInfoData.datas[ShopInfoData.COIN_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.COIN_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId;
+			float priceN2O = ShopInfoData.datas[ShopInfoData.N2O_1].PharseCurrency / 100f / ShopInfoData.datas[ShopInfoData.N2O_1].GoodAmountOrId * mGiftInfo.GoodAmountOrId2;
 			
-			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceT1);
-			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceT3);
+			labelCoin.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId, priceCoin);
+			labelN2O.text = string.Format(i18n.GetString(511),mGiftInfo.GoodAmountOrId2, priceN2O);
 			labelDiscount.text = string.Format (i18n.GetString (327), mGiftInfo.Discount);
 			// Same old price as above, in hundredths. E.g. 1200 at discount 8 gives 1200 / 8 / 10
 			// = 15.
